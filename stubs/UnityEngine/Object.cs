@@ -94,6 +94,10 @@ namespace UnityEngine
         {
             bool was = activeInHierarchy;
             active = value;
+            if (Host.building)
+            {
+                return;
+            }
             if (!was && activeInHierarchy)
             {
                 Host.Enable(this);
@@ -219,7 +223,7 @@ namespace UnityEngine
             T found = GetComponent<T>();
             foreach (Transform child in transform.children)
             {
-                if (found == null && child.gameObject.activeInHierarchy)
+                if (found == null && child.gameObject.activeSelf)
                 {
                     found = child.GetComponentInChildren<T>();
                 }
