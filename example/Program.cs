@@ -14,7 +14,6 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
-        Application.identifier = "com.sample.shooter";
         Host.LoadScene("MainMenu");
         Host.Frame();
         string line;

@@ -12,8 +12,12 @@ public static class Scenes
 {
     public static readonly Material[] Materials = { new Material { name = "Desert" }, new Material { name = "Urban" } };
 
+    /// <summary>
+    /// The build list and the player settings.
+    /// </summary>
     public static void Register()
     {
+        Application.identifier = "com.sample.shooter";
         Host.AddScene("MainMenu", MainMenu);
         Host.AddScene("Gameplay", Gameplay);
     }
