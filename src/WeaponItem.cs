@@ -102,11 +102,10 @@ public class WeaponItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores the integer 1 under the weapon name, but the store tests that same key for the string
-    /// "Purchased", so this does not make the store treat the weapon as bought.
+    /// Stores "Purchased" under the weapon name, the value the store takes as bought.
     /// </summary>
     public void UnlockWeapon()
     {
-        GameConfiguration.SetIntegerGameKeyValue(weaponName, 1);
+        GameConfiguration.SetStringGameKeyValue(weaponName, "Purchased");
     }
 }

@@ -66,6 +66,20 @@ public class StoreTests : SceneTest
     }
 
     [Fact]
+    public void UnlockAllOncePaidLetsEveryWeaponBeSelected()
+    {
+        Click("Play", "Back", "UnlockAll", "Yes");
+        Assert.Equal("", PlayerPrefs.GetString("M4A1"));
+        IntegrationManager.Instance.PurchasesPaid = true;
+        Click("UnlockAll", "Yes", "Play", "TapToChangeWeapon", "PrimaryWeapon", "AssaultWeapon", "NextWeapon");
+        Assert.Equal("Select", TextOf("SelectWeapon"));
+        Click("SniperWeapon");
+        Assert.Equal("Select", TextOf("SelectWeapon"));
+        Click("SecondaryWeapon", "PistolWeapon", "NextWeapon");
+        Assert.Equal("Select", TextOf("SelectWeapon"));
+    }
+
+    [Fact]
     public void GrenadesCostCashOrAVideo()
     {
         PlayerPrefs.SetInt(GameConfiguration.gameCashKey, 300);
