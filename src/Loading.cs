@@ -27,7 +27,7 @@ public class Loading : MonoBehaviour
 
     public void LoadScene(int SceneIndex)
     {
-        if (SceneManager.GetSceneAt(SceneIndex).name == "Gameplay")
+        if (System.IO.Path.GetFileNameWithoutExtension(SceneUtility.GetScenePathByBuildIndex(SceneIndex)) == "Gameplay")
         {
             ShowAds = true;
         }

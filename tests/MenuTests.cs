@@ -29,7 +29,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void LoadingFillsTheBarAndChangesSceneAtNinetyPercent()
+    public void LoadingByNameOrIndexFillsTheBarAndChangesSceneAtNinetyPercent()
     {
         Click("Play", "Start");
         Image filler = GameObject.Find("Filler").GetComponent<Image>();
@@ -38,6 +38,14 @@ public class MenuTests : SceneTest
         Assert.Equal(0.9f, filler.fillAmount);
         Assert.False(Shown("Player"));
         Host.Frame();
+        Assert.True(Shown("Player"));
+
+        Load("MainMenu");
+        Click("Play", "Start");
+        Loading loading = GameObject.Find("Loading").GetComponent<Loading>();
+        loading.LoadScene(1);
+        Assert.True(loading.ShowAds);
+        Host.Run(0.1f);
         Assert.True(Shown("Player"));
     }
 }

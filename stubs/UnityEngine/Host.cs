@@ -20,7 +20,6 @@ namespace UnityEngine
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
         static AsyncOperation loading;
-        internal static int current = -1;
         internal static bool building;
         internal static int frame;
         internal static double time;
@@ -51,7 +50,6 @@ namespace UnityEngine
             }
             coroutines.Clear();
             loading = null;
-            current = index;
             building = true;
             try
             {

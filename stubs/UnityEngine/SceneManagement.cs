@@ -1,14 +1,7 @@
 // Stand-in for the Unity engine's scene loading (not the engine itself), with only the members that
 // the game's scripts call; the scenes themselves are the host's build list.
-using System;
-
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
         public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -20,17 +13,16 @@ namespace UnityEngine.SceneManagement
         {
             return Host.BeginLoad(sceneBuildIndex);
         }
+    }
 
+    public static class SceneUtility
+    {
         /// <summary>
-        /// Indexes the scenes loaded now: only the current one, at 0.
+        /// The scene file's path in the build list, or "" past its end.
         /// </summary>
-        public static Scene GetSceneAt(int index)
+        public static string GetScenePathByBuildIndex(int buildIndex)
         {
-            if (index != 0)
-            {
-                throw new ArgumentException("Index out of range");
-            }
-            return new Scene { name = Host.scenes[Host.current].Key };
+            return buildIndex >= 0 && buildIndex < Host.scenes.Count ? "Assets/Scenes/" + Host.scenes[buildIndex].Key + ".unity" : "";
         }
     }
 }
