@@ -105,12 +105,13 @@ public class MainMenuPopUp : MonoBehaviour
         Dialog.SetActive(false);
     }
     /// <summary>
-    /// Clears the positive button only. Negative listeners from Start and from earlier popups stay
-    /// attached and all run on each click.
+    /// Clears the positive button's listeners and shows it again after ZombiesMode hid it. Negative
+    /// listeners from Start and from earlier popups stay attached and all run on each click.
     /// </summary>
     public void ResetPopup()
     {
         positiveButton.onClick.RemoveAllListeners();
+        positiveButton.gameObject.SetActive(true);
     }
 
     public void RemoveAds(System.Action positiveCall)

@@ -20,12 +20,12 @@ public class MenuTests : SceneTest
         IntegrationManager.Instance.PurchasesPaid = true;
         Click("BuyZombiesMode");
         Assert.Equal(1, Saved(GameConfiguration.zombiesModeKey));
-        Click("Exit", "Yes");
-        Assert.True(Host.HasQuit);
         Click("ZombiesMode");
         Assert.False(Shown("Yes"));
         Click("No");
         Assert.False(Shown("Dialog"));
+        Click("Exit", "Yes");
+        Assert.True(Host.HasQuit);
     }
 
     [Fact]
