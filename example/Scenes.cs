@@ -86,7 +86,7 @@ public static class Scenes
             "panel_KnifeWeapon", knife, "panel_PistolWeapons", pistol, "panel_InfoWeapon", info,
             "weapons.primaryWeapon.assaultWeapons", new[] { Weapon(assault, "AK47", 0, "40 30 60 50"), Weapon(assault, "M4A1", 1, "50 30 55 70", 2000, "m4a1", "$0.99") },
             "weapons.primaryWeapon.sniperWeapons", new[] { Weapon(sniper, "Dragunov", 2, "90 10 95 40", 1500) },
-            "weapons.secondaryWeapon.pistols", new[] { Weapon(pistol, "Glock", 0, "10 17 25 80"), Weapon(pistol, "Deagle", 2, "15 7 45 60", 800) },
+            "weapons.secondaryWeapon.pistols", new[] { Weapon(pistol, "Glock", 0, "10 17 25 80"), Weapon(pistol, "Deagle", 2, "15 7 45 60", 800, "deagle", "$0.49") },
             "weapons.secondaryWeapon.knifes", new[] { Weapon(knife, "Knife", 1, "0 0 35 100") });
     }
 

@@ -655,8 +655,8 @@ public class WeaponStoreManager : MonoBehaviour
         if (sku.Equals(currentWeapon.GetWeaponSKU()))
         {
             GameConfiguration.SetStringGameKeyValue(currentWeapon.GetWeaponName(), "Purchased");
-            // Always writes the primary selection key, even for secondary weapons.
-            GameConfiguration.SetIntegerGameKeyValue(GameConfiguration.selectedWeapon, currentWeapon.GetWeaponIndex());
+            // Equips it in whichever slot is being browsed, as OnBuyWeapon does.
+            GameConfiguration.SetIntegerGameKeyValue(isPrimaryWeaponSelected ? GameConfiguration.selectedWeapon : GameConfiguration.selectedSecondaryWeapon, currentWeapon.GetWeaponIndex());
             InitWeaponAttributes();
             FindObjectOfType<NoCahPanel>().gameObject.SetActive(false);
         }

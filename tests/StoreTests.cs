@@ -54,9 +54,12 @@ public class StoreTests : SceneTest
         Assert.Equal("Purchased", PlayerPrefs.GetString("M4A1"));
         Assert.Equal(1, Saved(GameConfiguration.selectedWeapon));
         Assert.False(Shown("NoCash"));
+        Click("SecondaryWeapon", "PistolWeapon", "NextWeapon", "SelectWeapon", "BuyInApp");
+        Assert.Equal(2, Saved(GameConfiguration.selectedSecondaryWeapon));
+        Assert.Equal(1, Saved(GameConfiguration.selectedWeapon));
 
         PlayerPrefs.SetInt(GameConfiguration.gameCashKey, 2000);
-        Click("SniperWeapon", "SelectWeapon");
+        Click("PrimaryWeapon", "SniperWeapon", "SelectWeapon");
         Assert.Equal(500, Saved(GameConfiguration.gameCashKey));
         Assert.Equal("Purchased", PlayerPrefs.GetString("Dragunov"));
         Assert.Equal(2, Saved(GameConfiguration.selectedWeapon));
