@@ -122,6 +122,8 @@ public class ChestBox : MonoBehaviour
             yield return new WaitForSeconds(0.15f);
         }
 
+        // temp has moved one past the mesh left showing; step back to it.
+        temp = (temp + availableWeapons.Count - 1) % availableWeapons.Count;
         Debug.Log(temp);
 
         availableWeapons[temp].weaponMesh.SetActive(false);

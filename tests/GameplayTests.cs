@@ -80,11 +80,21 @@ public class GameplayTests : SceneTest
         Click("OpenChest");
         Assert.Equal("100", TextOf("Cash"));
         Assert.False(Shown("OpenChest"));
-        Host.Run(5);
+        Transform chest = GameObject.Find("Chest").transform;
+        string lastShown = null;
+        for (int frame = 0; frame < 250; frame++)
+        {
+            Host.Frame();
+            GameObject mesh = Enumerable.Range(0, chest.childCount).Select(i => chest.GetChild(i).gameObject).SingleOrDefault(child => child.activeSelf);
+            lastShown = mesh ? mesh.name : lastShown;
+        }
         GameObject[] weapons = Player.PlayerWeaponsComponent.weaponOrder;
         GameObject given = weapons.Single(weapon => weapon.activeSelf);
         Assert.Contains(Array.IndexOf(weapons, given), new[] { 1, 2, 3 });
         Assert.True(given.GetComponent<WeaponBehavior>().haveWeapon);
+        // The weapon whose mesh showed last is given, and that mesh is hidden.
+        Assert.Equal("Mesh" + (Array.IndexOf(weapons, given) + 1), lastShown);
+        Assert.False(Shown(lastShown));
     }
 
     [Fact]
