@@ -60,6 +60,7 @@ public class GameplayTests : SceneTest
         IntegrationManager.Instance.IsRewardedVideoReady = true;
         Enter("CashBox");
         Click("OpenBox");
+        Assert.True(Shown("Cancel"));
         Send("CashBox", "OnTriggerExit", GameObject.Find("Player").GetComponent<Collider>());
         Click("WatchVideoButton");
         Assert.False(Shown("CollectReward"));

@@ -59,6 +59,7 @@ namespace LootBox
             RemoveListeners();
             currentLootBox = null;
             GameConfiguration.SetGameObjectStatus(pnl_NoVideo, false);
+            GameConfiguration.SetGameObjectStatus(btn_Cancel.gameObject, true);
 
             SetScreens(false);
         }
@@ -87,7 +88,7 @@ namespace LootBox
         {
             if (val)
             {
-                // Cancel is hidden so the no-video panel can only be closed with OK.
+                // Cancel is hidden so the no-video panel can only be closed with OK, which shows it again.
                 GameConfiguration.SetGameObjectStatus(btn_Cancel.gameObject, false);
                 GameConfiguration.SetGameObjectStatus(pnl_NoVideo, val);
             }
