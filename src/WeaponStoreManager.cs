@@ -120,9 +120,9 @@ public class WeaponStoreManager : MonoBehaviour
 
     void Update()
     {
-        // Pressing D in any build clears every PlayerPrefs key, which resets cash, purchases and
-        // selections.
-        if (Input.GetKeyDown(KeyCode.D))
+        // Pressing D in a development build clears every PlayerPrefs key, which resets cash,
+        // purchases and selections.
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.D))
         {
             PlayerPrefs.DeleteAll();
         }

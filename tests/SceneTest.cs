@@ -23,6 +23,7 @@ public abstract class SceneTest
         PlayerPrefs.DeleteAll();
         IntegrationManager.Instance.PurchasesPaid = false;
         IntegrationManager.Instance.IsRewardedVideoReady = true;
+        Debug.isDebugBuild = false;
         Load("MainMenu");
     }
 

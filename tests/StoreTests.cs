@@ -110,10 +110,14 @@ public class StoreTests : SceneTest
     }
 
     [Fact]
-    public void TheDKeyClearsTheSavedData()
+    public void TheDKeyClearsTheSavedDataInADevelopmentBuildOnly()
     {
         PlayerPrefs.SetInt(GameConfiguration.gameCashKey, 500);
         Click("Play");
+        Host.Press(KeyCode.D);
+        Host.Frame();
+        Assert.Equal(500, Saved(GameConfiguration.gameCashKey));
+        Debug.isDebugBuild = true;
         Host.Press(KeyCode.D);
         Host.Frame();
         Assert.Equal(0, Saved(GameConfiguration.gameCashKey));

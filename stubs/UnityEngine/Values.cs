@@ -154,6 +154,11 @@ namespace UnityEngine
 
     public static class Debug
     {
+        /// <summary>
+        /// True in a development build; the host plays a release build unless a test sets it.
+        /// </summary>
+        public static bool isDebugBuild { get; set; }
+
         public static void Log(object message)
         {
             Console.WriteLine(message);
