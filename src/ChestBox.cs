@@ -90,6 +90,7 @@ public class ChestBox : MonoBehaviour
 
     void OpenTheBox()
     {
+        isOpened = true;
         animBox.enabled = true;
 
         animBox.SetBool("Open", true);
