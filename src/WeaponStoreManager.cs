@@ -605,13 +605,13 @@ public class WeaponStoreManager : MonoBehaviour
                 }
             }
 
-            // Overrides the label set above. A bought weapon shows "Select" even when it is
-            // equipped, and an unbought one shows "Buy" with its cash price.
+            // Overrides the label set above. A bought weapon shows "Select", or "Equipped" when it
+            // is equipped, and an unbought one shows "Buy" with its cash price.
             if (currentWeapon.IsWeaponPurchaseable())
             {
                 if (GameConfiguration.GetStringGameKeyValue(currentWeapon.GetWeaponName()).Equals("Purchased"))
                 {
-                    btn_SelectWeapon.transform.GetComponentInChildren<Text>().text = "Select";
+                    btn_SelectWeapon.transform.GetComponentInChildren<Text>().text = btn_SelectWeapon.interactable ? "Select" : "Equipped";
                 }
                 else
                 {

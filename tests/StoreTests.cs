@@ -63,7 +63,7 @@ public class StoreTests : SceneTest
         Assert.Equal(500, Saved(GameConfiguration.gameCashKey));
         Assert.Equal("Purchased", PlayerPrefs.GetString("Dragunov"));
         Assert.Equal(2, Saved(GameConfiguration.selectedWeapon));
-        Assert.Equal("Select", TextOf("SelectWeapon"));
+        Assert.Equal("Equipped", TextOf("SelectWeapon"));
         Click("BackFromWeaponSelection", "Back");
         Assert.Equal("500", TextOf("Dollars"));
     }
