@@ -72,9 +72,9 @@ public class ChestBox : MonoBehaviour
 
 
         // The response callback runs whether or not the player can pay.
-        int temp = GameConfiguration.GetIntegerGameKeyValue(GameConfiguration.gameCashKey);
+        int currentCoins = GameConfiguration.GetIntegerGameKeyValue(GameConfiguration.gameCashKey);
         response();
-        if (openPrice <= temp)
+        if (openPrice <= currentCoins)
         {
             // The price is passed negated here.
             GameConfiguration.SetVariableIntegerGameKeyValue(GameConfiguration.gameCashKey, -openPrice);
@@ -100,7 +100,7 @@ public class ChestBox : MonoBehaviour
 
     IEnumerator WaitBeforeRandomWeapon(float t)
     {
-        int temp = 0;
+        int cycleIndex = 0;
         // Each step takes 0.2 off the timer and waits 0.15 s. A timer of 3.0 gives 15 steps, about
         // 2.25 s of cycling.
         float timer = Random.Range(2f, 4.5f);
@@ -114,27 +114,27 @@ public class ChestBox : MonoBehaviour
             {
                 w.weaponMesh.SetActive(false);
             }
-            availableWeapons[temp].weaponMesh.SetActive(true);
-            temp++;
-            if (temp >= availableWeapons.Count)
+            availableWeapons[cycleIndex].weaponMesh.SetActive(true);
+            cycleIndex++;
+            if (cycleIndex >= availableWeapons.Count)
             {
-                temp = 0;
+                cycleIndex = 0;
             }
             yield return new WaitForSeconds(0.15f);
         }
 
-        // temp has moved one past the mesh left showing; step back to it.
-        temp = (temp + availableWeapons.Count - 1) % availableWeapons.Count;
-        Debug.Log(temp);
+        // cycleIndex has moved one past the mesh left showing; step back to it.
+        cycleIndex = (cycleIndex + availableWeapons.Count - 1) % availableWeapons.Count;
+        Debug.Log(cycleIndex);
 
-        availableWeapons[temp].weaponMesh.SetActive(false);
+        availableWeapons[cycleIndex].weaponMesh.SetActive(false);
         animBox.SetBool("Open", false);
 
         // weaponIndex counts from 1 here, so 1 selects weaponOrder[0]. It must be between 1 and
         // the weaponOrder length.
-        weaponComponent = GameController.instance.playerWeapons.weaponOrder[availableWeapons[temp].weaponIndex - 1].GetComponent<WeaponBehavior>();
+        weaponComponent = GameController.instance.playerWeapons.weaponOrder[availableWeapons[cycleIndex].weaponIndex - 1].GetComponent<WeaponBehavior>();
         weaponComponent.haveWeapon = true;
 
-        StartCoroutine(GameController.instance.playerWeapons.SelectWeapon(availableWeapons[temp].weaponIndex - 1, false, false));
+        StartCoroutine(GameController.instance.playerWeapons.SelectWeapon(availableWeapons[cycleIndex].weaponIndex - 1, false, false));
     }
 }
