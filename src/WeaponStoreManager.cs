@@ -279,7 +279,7 @@ public class WeaponStoreManager : MonoBehaviour
         {
             currentCoins = currentCoins - grenadePrice;
             GameConfiguration.SetIntegerGameKeyValue(GameConfiguration.gameCashKey, currentCoins);
-            // Appears to add 1 to the stored grenade count, since the label is reread right after.
+            // Adds 1 to the stored grenade count.
             GameConfiguration.SetVariableIntegerGameKeyValue(GameConfiguration.grenadeAmo, 1);
             FindObjectOfType<MainMenuController>().updateDollarsText();
             FindObjectOfType<MainMenuController>().showSpendCurrencyParticles();
